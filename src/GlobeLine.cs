@@ -31,7 +31,7 @@ namespace Torrimex.Navsuite.Geo
 				// Lat and Lon are radians written round-trip, so a saved line reloads to identical
 				// points.
 				return string.Format
-					("L,{0:R},{1:R},{2:R},{3:R},{4},{5}",
+					("L+{0:R}+{1:R}+{2:R}+{3:R}+{4}+{5}",
 						 _P1.Lat, _P1.Lon, _P2.Lat, _P2.Lon,
 						 (int)_Curve, _Margin.InNM);
 			}

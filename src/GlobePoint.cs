@@ -67,7 +67,7 @@ namespace Torrimex.Navsuite.Geo
 		[System.Xml.Serialization.XmlIgnore]		
 		public string Descriptor
 		{
-			get { return string.Format("P,{0},{1}", _Lat.ToString("R"), _Lon.ToString("R")); }
+			get { return string.Format("P+{0}+{1}", _Lat.ToString("R"), _Lon.ToString("R")); }
 			// Unlike the constructors, this setter skips Check, so an out-of-range longitude is
 			// kept as written.
 			set

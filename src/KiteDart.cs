@@ -89,9 +89,6 @@ namespace Torrimex.Navsuite.Geo
 			GlobePoint g3 = calc.Travel(_Position, _Bearing, _Dist);
 			GlobePoint g4 = calc.Travel(_Position, _Bearing+_HalfWidth, _Dist);
 			_Polygon = new Polygon(_Position, g2, g3, g4);
-			// The inner polygon carries the Outside flag, and Contains XORs _Outside again. For
-			// outside kites the two inversions cancel.
-			_Polygon.Outside = _Outside;
 		}
 		public override void Draw(IGlobeContext g)
 		{

@@ -1,0 +1,7 @@
+namespace Torrimex.Navsuite.SingletonManagement
+{
+	public enum InstantiationState
+	{
+		Restricted, Unrestricted
+	}
+}
