@@ -16,10 +16,10 @@ namespace Torrimex.Navsuite.Common
 		const double Velocity = 299.69162;
 		const double A = 6378137.0;
 		const double F = 1.0 / 298.257223563;
-		/// <summary>
-		/// Master first, then the secondaries in the order of Secondaries.
-		/// </summary>
 		const string Secondaries = "WXYZ";
+		/// <summary>
+		/// Station tables: master first, then the secondaries in the order of Secondaries.
+		/// </summary>
 		static readonly double[] _Lat = {
 			Dms(42, 42, 50.716), Dms(46, 48, 27.305), Dms(41, 15, 11.984), Dms(34, 3, 46.208), Dms(39, 51, 7.658)};
 		static readonly double[] _Lon = {
