@@ -37,6 +37,7 @@ namespace Torrimex.Navsuite.Geo
 			// Y, which is up on screen.
 			m.RotateAt((float)angle.InDeg, c);
 			m.TransformPoints(pts);
+			m.Dispose();
 			return pts;
 		}
 		public Point[] Triangle(GlobePoint center, float side)

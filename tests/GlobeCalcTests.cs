@@ -101,6 +101,18 @@ namespace Torrimex.Navsuite.Geo.Tests
 		}
 
 		[Fact]
+		public void VesselsWithoutRelativeMotionAreAtClosestApproachNow()
+		{
+			GlobePoint ours, theirs;
+			Duration t;
+			Distance d;
+			Vector still = new Vector(Angle.Zero, Speed.Knots(0));
+			gc.ClosestApproach(D(0, 0), still, D(0, 1), still, out ours, out theirs, out t, out d);
+			Assert.Equal(0.0, t.InMinutes);
+			Assert.Equal(60.0405, d.InNM, 4);
+		}
+
+		[Fact]
 		public void VelocityMadeGoodIsTheSpeedAlongTheAzimuth()
 		{
 			Speed vmg = gc.VelocityMadeGood(new Vector(Angle.Deg(60), Speed.Knots(10)), Angle.Zero);
