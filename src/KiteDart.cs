@@ -1,5 +1,4 @@
 using System;
-using NS=Torrimex.Navsuite.Geo;
 
 namespace Torrimex.Navsuite.Geo
 {
@@ -49,7 +48,7 @@ namespace Torrimex.Navsuite.Geo
 				GeometryDescriptor tok = new GeometryDescriptor(value);
 				_Outside = tok.GetBool(0);
 				_Curve = (Curve)tok.GetInt(1);
-				_Position = new GlobePoint(tok.GetDouble(2)/NS.Angle.RadToDeg, tok.GetDouble(3)/NS.Angle.RadToDeg);
+				_Position = new GlobePoint(tok.GetDouble(2)/Angle.RadToDeg, tok.GetDouble(3)/Angle.RadToDeg);
 				_Bearing.InDeg = tok.GetDouble(4);
 				_Dist.InNM = tok.GetDouble(5);
 				_HalfWidth.InDeg = tok.GetDouble(6);
@@ -84,7 +83,7 @@ namespace Torrimex.Navsuite.Geo
 		private void CalculatePolygon()
 		{
 			// Always uses great-circle math, whatever _Curve says.
-			IGlobeCalc calc = GlobeCalc.Instance(Torrimex.Navsuite.Geo.Curve.GreatCircle);
+			IGlobeCalc calc = GlobeCalc.Instance(Curve.GreatCircle);
 			GlobePoint g2 = calc.Travel(_Position, _Bearing-_HalfWidth, _Dist);
 			GlobePoint g3 = calc.Travel(_Position, _Bearing, _Dist);
 			GlobePoint g4 = calc.Travel(_Position, _Bearing+_HalfWidth, _Dist);

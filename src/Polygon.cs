@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Text;
-using NS=Torrimex.Navsuite.Geo;
 
 namespace Torrimex.Navsuite.Geo
 {
@@ -32,7 +31,7 @@ namespace Torrimex.Navsuite.Geo
 		/// </summary>
 		/// <param name="points">The points to be used for the polygon.</param>
 		/// <param name="outside">True if this polygon is an outside polygon, otherwise, false.</param>
-		public Polygon(NS.GlobePoint[] points, bool outside)
+		public Polygon(GlobePoint[] points, bool outside)
 			: base(outside)
 		{
 			if(points.Length<3)
@@ -63,8 +62,8 @@ namespace Torrimex.Navsuite.Geo
 			{
 				GeometryDescriptor tok = new GeometryDescriptor(value);
 				_Position = new GlobePoint(
-					tok.GetDouble(0)/NS.Angle.RadToDeg, 
-					tok.GetDouble(1)/NS.Angle.RadToDeg);
+					tok.GetDouble(0)/Angle.RadToDeg, 
+					tok.GetDouble(1)/Angle.RadToDeg);
 				_Bearing.InDeg = tok.GetDouble(2);
 				// Fields after the first three are read as lat/lon pairs. An odd leftover field is
 				// dropped, and the 3-point minimum of the constructor is not enforced here.
@@ -73,8 +72,8 @@ namespace Torrimex.Navsuite.Geo
 				for(int i=3; i<tok.Count; i+=2)
 				{
 					_Points[j++] = new GlobePoint(
-						tok.GetDouble(i)/NS.Angle.RadToDeg, 
-						tok.GetDouble(i+1)/NS.Angle.RadToDeg);
+						tok.GetDouble(i)/Angle.RadToDeg, 
+						tok.GetDouble(i+1)/Angle.RadToDeg);
 				}
 			}
 		}
