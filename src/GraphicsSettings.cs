@@ -1,6 +1,3 @@
-using PenSettings = System.Drawing.Pen;
-using Brushes = System.Drawing.Brushes;
-
 namespace Torrimex.Navsuite.Geo
 {
 	//all we need
@@ -10,7 +7,7 @@ namespace Torrimex.Navsuite.Geo
 		/// Holds references to the drawing objects, not copies; the caller keeps ownership and
 		/// disposal.
 		/// </summary>
-		public GraphicsSettings(Curve c, System.Drawing.Font f, PenSettings p, System.Drawing.Brush b,
+		public GraphicsSettings(Curve c, System.Drawing.Font f, System.Drawing.Pen p, System.Drawing.Brush b,
 		                        ArrowParam a)
 		{
 			_Curve = c;
@@ -38,7 +35,7 @@ namespace Torrimex.Navsuite.Geo
 			get { return _Font; }
 			set { _Font = value; }
 		}
-		public PenSettings Pen
+		public System.Drawing.Pen Pen
 		{
 			get { return _Pen; }
 			set { _Pen = value; }
@@ -56,7 +53,7 @@ namespace Torrimex.Navsuite.Geo
 		#endregion
 		Curve _Curve;
 		System.Drawing.Font _Font;
-		PenSettings _Pen;
+		System.Drawing.Pen _Pen;
 		System.Drawing.Brush _Brush;
 		ArrowParam _Arrow;
 	}
