@@ -35,15 +35,15 @@ namespace Torrimex.Navsuite.Geo
 			else
 				length /= 2;
 
-			float lx = length*_Sharpness; //sharpness
-			float lxy = length * deltaX;
+			float along = length*_Sharpness; //sharpness
+			float lx = length * deltaX;
 			float ly = length * deltaY;
-			float t1 = lx*deltaX;
-			float t2 = lx*deltaY;
+			float t1 = along*deltaX;
+			float t2 = along*deltaY;
 			float x1 = t1 + ly;
-			float y1 = t2 - lxy;
+			float y1 = t2 - lx;
 			float x2 = t1 - ly;
-			float y2 = t2 + lxy;
+			float y2 = t2 + lx;
 			// The head sits at _RelPosition along the segment from p2, so 0 puts it at p2 and 1 at
 			// p1.
 			deltaX = _RelPosition * deltaX + p2.X;

@@ -78,12 +78,12 @@ namespace Torrimex.Navsuite.Geo
 				points[midPoints+i] = leftPoints[i];
 			}
 			// Last inner arc point; the right edge runs from here back to the first outer point.
-			int idx2 = 2 * midPoints + slices - 1;
+			int lastInnerPnt = 2 * midPoints + slices - 1;
 			GlobePoint[] rightPoints = calc.IntermediatePositions
-				(points[idx2],points[0],slices,false);
+				(points[lastInnerPnt],points[0],slices,false);
 			for(int i = 0; i < slices; i++)
 			{
-				points[idx2+1+i] = rightPoints[i];
+				points[lastInnerPnt+1+i] = rightPoints[i];
 			}
 			g.DrawPolygon(points);
 			if(DrawBearing)

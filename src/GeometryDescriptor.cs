@@ -60,12 +60,12 @@ namespace Torrimex.Navsuite.Geo
 			// Each ';'-separated part must itself be a full descriptor with its own type
 			// character.
 			string[] split = _Descriptor.Split(GeomSep);
-			IGeometry[] draf = new IGeometry[split.Length];
+			IGeometry[] geoms = new IGeometry[split.Length];
 			for(int i=0; i<split.Length; i++)
 			{
-				draf[i] = new GeometryDescriptor(split[i]).Create();
+				geoms[i] = new GeometryDescriptor(split[i]).Create();
 			}
-			return draf;
+			return geoms;
 		}
 		public double GetDouble(int i)
 		{

@@ -79,12 +79,12 @@ namespace Torrimex.Navsuite.Geo
 		/// </summary>
 		public bool Contains(GlobePoint p)
 		{
-			Distance track,dtg;
+			Distance xtd,atd;
 			IGlobeCalc calc = GlobeCalc.Instance(_Curve);
-			calc.TrackDistance(_P1,_P2,p,out track,out dtg);
-			double t = dtg.InMeters;
+			calc.TrackDistance(_P1,_P2,p,out xtd,out atd);
+			double t = atd.InMeters;
 			double m = _Margin.InMeters;
-			bool inside = Math.Abs(track.InMeters) < m &&
+			bool inside = Math.Abs(xtd.InMeters) < m &&
 				t >  -m  && t < calc.Length(_P1,_P2).InMeters + m;
 			return inside;
 		}

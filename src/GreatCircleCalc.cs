@@ -276,16 +276,16 @@ namespace Torrimex.Navsuite.Geo
 			GlobePoint futurePos = Travel(theirPos, theirVec, future);
 			GlobePoint futureOurPos = Travel(futurePos, ourVec.Opposite(), future);
 
-			Distance repeatTime = Length(theirPos, futureOurPos);
+			Distance relativeDistance = Length(theirPos, futureOurPos);
 			Distance xtd, atd;
 			TrackDistance(theirPos, futureOurPos, ourPos, out xtd, out atd);
 			// Time to CPA scales the along-track distance by the relative distance covered in 10
 			// minutes. Equal vectors leave no relative motion, so the range holds and CPA is now.
 			// A negative result means CPA has already passed.
-			if(repeatTime.InNM < 1e-9)
+			if(relativeDistance.InNM < 1e-9)
 				tCPA = Duration.Minutes(0);
 			else
-				tCPA = Duration.Minutes(atd.InNM/repeatTime.InNM*future.InMinutes);
+				tCPA = Duration.Minutes(atd.InNM/relativeDistance.InNM*future.InMinutes);
 
 			ourCPA = Travel(ourPos, ourVec, tCPA);
 			theirCPA = Travel(theirPos, theirVec, tCPA);

@@ -58,10 +58,10 @@ namespace Torrimex.Navsuite.Geo
 			// points to show distortion.
 			if(Radius.InNM < g.DistortionLimit.InNM)
 			{
-				Distance rad = Distance.NM(Radius.InNM*2);
+				Distance diameter = Distance.NM(Radius.InNM*2);
 				Point p = g.ToDev(Position);
-				int width = g.LonPixels(Position,rad);
-				int height = g.LatPixels(Position,rad);
+				int width = g.LonPixels(Position,diameter);
+				int height = g.LatPixels(Position,diameter);
 				int x = p.X - width/2;
 				int y = p.Y - height/2;
 				// Screen pie angles start at east and turn clockwise, so subtracting 90 maps a
@@ -119,11 +119,11 @@ namespace Torrimex.Navsuite.Geo
 		}
 		protected bool InSector(GlobePoint p)
 		{
-			Angle metseiBearing = Bearing;
+			Angle sectorBearing = Bearing;
 			Angle posBearing = GlobeCalc.Instance(Curve.GreatCircle).Course(Position,p);
 			// To180 then Abs give the smallest angle either way round, so bearings near north
 			// compare correctly.
-			Angle diff = posBearing - metseiBearing;
+			Angle diff = posBearing - sectorBearing;
 			diff.To180();
 			diff.Abs();
 			Angle between = _HalfWidth - diff;

@@ -63,12 +63,12 @@ namespace Torrimex.Navsuite.Geo
 		{
 			// A value at or past the int limit leaves the field at zero, which IsNull then
 			// reports.
-			double maxTiscale = int.MaxValue / Factor;
-			if(tda < maxTiscale)
+			double maxTD = int.MaxValue / Factor;
+			if(tda < maxTD)
 			{
 				_Va = Convert.ToInt32(tda * Factor);
 			}
-			if(tdb < maxTiscale)
+			if(tdb < maxTD)
 			{
 				_Vb = Convert.ToInt32(tdb * Factor);
 			}
