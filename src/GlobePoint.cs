@@ -108,8 +108,7 @@ namespace Torrimex.Navsuite.Geo
 		public void SnapToGrid()
 		{
 			GridCoord latGrid,lonGrid;
-			Angle lat = LatAngle;
-			latGrid = new GridCoord(lat.InDeg);
+			latGrid = new GridCoord(LatAngle.InDeg);
 			lonGrid = new GridCoord(LonAngle.InDeg);
 			_Lat = latGrid.InRad;
 			_Lon = lonGrid.InRad;
@@ -239,7 +238,7 @@ namespace Torrimex.Navsuite.Geo
 			Deg = (int)coord;
 			// Truncates rather than rounds, so 0.0000009 degree is lost below the thousandth
 			// minute.
-			int mins = (int)((coord - (double)Deg) * 60000.0);
+			int mins = (int)((coord - Deg) * 60000.0);
 			Min = (decimal)mins / 1000;
 		}
 		public GridCoord(int deg, decimal min)
@@ -251,7 +250,7 @@ namespace Torrimex.Navsuite.Geo
 		}
 		public double InDeg
 		{
-			get { return (double)Deg + Convert.ToDouble(Min) / 60.0; }
+			get { return Deg + Convert.ToDouble(Min) / 60.0; }
 		}
 		public double InRad
 		{

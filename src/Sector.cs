@@ -79,8 +79,7 @@ namespace Torrimex.Navsuite.Geo
 			{
 				// One arc point every 5 degrees each side; e.g. half width 30 gives n 6 and 13 arc
 				// points. Below 5 degrees n is 0 and inc divides by zero.
-				int ihw = (int)HalfWidth.InDeg;
-				int n = ihw/5;
+				int n = (int)HalfWidth.InDeg/5;
 				int width = (n*2)+1;
 				int slices = Convert.ToInt32(Radius.InNM / g.DistortionLimit.InNM);
 				double inc = HalfWidth.InDeg / n;
