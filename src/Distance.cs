@@ -8,7 +8,7 @@ namespace Torrimex.Navsuite.Geo
 		/// <summary>
 		/// Earth radius in nautical miles, as GreatCircleCalc uses it.
 		/// </summary>
-		const double EarthRadius = 3440.0647948164146;
+		internal const double EarthRadius = 3440.0647948164146;
 		public static readonly Distance Zero = new Distance(0.0);
 		double _NM;
 		Distance(double nm)

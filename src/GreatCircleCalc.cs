@@ -88,9 +88,8 @@ namespace Torrimex.Navsuite.Geo
 			if(pos1.Lat==pos2.Lat && pos1.Lon==pos2.Lon)
 				return Distance.Zero;
 
-			// 3440.0647948164146 NM is the Earth radius used here to convert the central angle
-			// into nautical miles.
-			return Distance.NM(3440.0647948164146 * DistanceRad(pos1.Lat, pos1.Lon, pos2.Lat, pos2.Lon));
+			// The Earth radius in NM converts the central angle into nautical miles.
+			return Distance.NM(Distance.EarthRadius * DistanceRad(pos1.Lat, pos1.Lon, pos2.Lat, pos2.Lon));
 		}
 
 		static private double DistanceRad(double lat1, double lon1, double lat2, double lon2)
@@ -138,7 +137,7 @@ namespace Torrimex.Navsuite.Geo
 			double d2 = d1.InRad;
 			double sinDXTR = Math.Sin(d2) * Math.Sin(d.InRad);
 			double dxt = Math.Asin(sinDXTR);
-			xtd = Distance.NM(3440.0647948164146 * dxt);
+			xtd = Distance.NM(Distance.EarthRadius * dxt);
 
 			// Below 25 NM the flat projection d1·cos(angle) is used. It avoids acos precision loss
 			// when Cos(d2)/Cos(dxt) is close to 1.
@@ -148,7 +147,7 @@ namespace Torrimex.Navsuite.Geo
 			}
 			else
 			{
-				atd = Distance.NM(3440.0647948164146 * Math.Acos(Math.Cos(d2) / Math.Cos(dxt)));
+				atd = Distance.NM(Distance.EarthRadius * Math.Acos(Math.Cos(d2) / Math.Cos(dxt)));
 
 				if(Math.Cos(d.InRad)<0) 
 					atd = Distance.NM(-atd.InNM);

@@ -29,7 +29,7 @@ namespace Torrimex.Navsuite.Geo
 			if(decimal.TryParse(s,out d))
 			{
 				// decimal.Round uses banker's rounding, so 0.25 gives 2 while 0.35 gives 4.
-				return (int)decimal.Round(d * 10);
+				return (int)decimal.Round(d * (decimal)Factor);
 			}
 			return null;
 		}
